@@ -329,6 +329,7 @@ namespace profile
                                     logs.Logs.LogError(DateTime.Now + $" Некорректная дата при смене инфо в профиле {loginEnter}", GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                                     exit = 1;
                                     Console.WriteLine("Повторите попытку. Нажмите Enter.");
+                                    Console.ReadLine();
                                 }
                                 else
                                 {

@@ -1,4 +1,3 @@
-using AuthorInformation;
 using logs;
 using quest;
 using result;
