@@ -23,7 +23,7 @@ namespace ConsoleApp25
                     if (checkQuiz == "")
                         checkQuiz = "Пустая";
                     else
-                        checkQuiz = checkQuiz.Trim(Convert.ToChar(checkQuiz[checkQuiz.Length-1]));
+                        checkQuiz = checkQuiz.TrimEnd('\r');
 
                     int exit = 1, flag = 1;
                     Profile profile = new Profile();
