@@ -18,6 +18,7 @@ namespace quiz
         [WhatIs("Инициализация вопросов по рубрике \"Буквоедство\"")]
         public List<Quest> InitLiteracy()                       // Метод для инициализации вопросов по рубрике "Буквоедство" из файла.
         {
+            literacy.Clear();
             string temp = "";
             List<int> Number = new List<int>();
             List<string> Answer = new List<string>();
@@ -117,6 +118,7 @@ namespace quiz
         [WhatIs("Инициализация вопросов по рубрике \"Игры\"")]
         public List<Quest> InitGame()                           // Метод для инициализации вопросов по рубрике "Игры" из файла.
         {
+            game.Clear();
             string temp = "";
             List<int> Number = new List<int>();
             List<string> Answer = new List<string>();
@@ -184,6 +186,7 @@ namespace quiz
         [WhatIs("Инициализация вопросов по рубрике \"Смешанная\"")]
         public List<Quest> InitMix()                            // Метод для инициализации вопросов по рубрике "Смешанная" из файла.
         {
+            mix.Clear();
             InitLiteracy();                                    // Вызываем метод для инициализации вопросов по рубрике "Буквоедство".
             foreach (var i in literacy)                            // Из коллекции literacy сохраняем вопрос с ответами в коллекцию.
                 mix.Add(new Quest(i.Question, i.Number, i.Answer));
@@ -219,8 +222,6 @@ namespace quiz
                 switch (choice) // Запускаем необходимый метод в соответствии с выбором.
                 {
                     case 1:
-                        // Loading right before playing means the literacy list holds every
-                        // question read so far, including those read by earlier calls.
                         InitLiteracy();
                         LiteracyQuiz(ref exit, loginEnter);
                         break;
@@ -302,6 +303,7 @@ namespace quiz
             // The new score is added before the file is read. It is therefore the first of its
             // score group in the list, and the stable sort below keeps it ahead of saved rows with
             // the same score.
+            results.Clear();
             results.Add(new Results(loginEnter, "Буквоедство", result.ToString())); // Добавляем результат прохождения в неупорядоченную коллекцию результатов.
             WriteLine("Нажмите Enter");
             // Обрабатываем коллекцию всех результатов, выводим по убыванию и сохраняем.
@@ -362,7 +364,7 @@ namespace quiz
             else Logs.LogError(DateTime.Now + " Отсутствует файл Users.xml", GetType().Name, MethodBase.GetCurrentMethod().Name);
             // This runs whether or not the file existed. It overwrites Results.xml with the whole
             // results list: the deduplicated merged list when the file was read, or only the
-            // scores held in memory when it was not.
+            // new score when it was not.
             WriteResult();
             ReadLine();
             exit = 1;
@@ -408,6 +410,7 @@ namespace quiz
 
             // The new score goes in before the saved ones are merged, so it leads its score group
             // after the stable sort.
+            results.Clear();
             results.Add(new Results(loginEnter, "Игры", result.ToString())); // Добавляем результат прохождения в неупорядоченную коллекцию результатов.
             WriteLine("Нажмите Enter");
             // Обрабатываем коллекцию всех результатов, выводим по убыванию и сохраняем.
@@ -450,8 +453,8 @@ namespace quiz
                 WriteLine("\nНажмите Enter.");
             }
             else Logs.LogError(DateTime.Now + " Отсутствует файл Users.xml", GetType().Name, MethodBase.GetCurrentMethod().Name);
-            // The file is rewritten from the merged and deduplicated list, or from memory alone if
-            // the file was missing.
+            // The file is rewritten from the merged and deduplicated list, or from the new score
+            // alone if the file was missing.
             WriteResult();
             ReadLine();
             exit = 1;
@@ -497,6 +500,7 @@ namespace quiz
             ReadLine();
 
             // Added before the merge, so after the stable sort it comes first among equal scores.
+            results.Clear();
             results.Add(new Results(loginEnter, "Смешанная", result.ToString())); // Добавляем результат прохождения в неупорядоченную коллекцию результатов.
             WriteLine("Нажмите Enter");
             // Обрабатываем коллекцию всех результатов, выводим по убыванию и сохраняем.
@@ -648,8 +652,7 @@ namespace quiz
                 Results temp = new Results();
                 xDoc.Load("Results.xml");
                 int flag = 0;
-                // Results from the file are appended to whatever is already in memory, so rows
-                // read in earlier calls are listed again.
+                results.Clear();
                 ReadXML(xDoc.DocumentElement, temp, ref flag);
             }
             else Logs.LogError(DateTime.Now + " Отсутствует файл Users.xml", GetType().Name, MethodBase.GetCurrentMethod().Name);
@@ -803,6 +806,7 @@ namespace quiz
                 Results temp = new Results();
                 xDoc.Load("Results.xml");
                 int flag = 0;
+                results.Clear();
                 ReadXML(xDoc.DocumentElement, temp, ref flag);
             }
             else Logs.LogError(DateTime.Now + " Отсутствует файл Users.xml", GetType().Name, MethodBase.GetCurrentMethod().Name);
@@ -1166,6 +1170,7 @@ namespace quiz
 
             // The score is stored under the current name. If the topic is renamed later, the rows
             // saved under the old name stay in the file under that old name.
+            results.Clear();
             results.Add(new Results(loginEnter, ownNameQuiz, result.ToString())); // Добавляем результат прохождения в неупорядоченную коллекцию результатов.
             WriteLine("Нажмите Enter");
             // Обрабатываем коллекцию всех результатов, выводим по убыванию и сохраняем.

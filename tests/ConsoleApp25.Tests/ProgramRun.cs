@@ -9,13 +9,19 @@ using Xunit;
 
 namespace ConsoleApp25.Tests
 {
-    // Запуск программы через её точку входа: консоль перенаправлена, рабочая папка - новая временная.
+    // Запуск программы через её точку входа: консоль перенаправлена, рабочая папка - новая временная
+    // с поставляемыми файлами вопросов.
     public abstract class ProgramRun : IDisposable
     {
         protected readonly string Dir = Directory.CreateTempSubdirectory("quiz").FullName;
         readonly string start = Directory.GetCurrentDirectory();
 
-        protected ProgramRun() => Directory.SetCurrentDirectory(Dir);
+        protected ProgramRun()
+        {
+            Directory.SetCurrentDirectory(Dir);
+            foreach (string file in new[] { "literacy.txt", "game.txt" })
+                File.Copy(Path.Combine(AppContext.BaseDirectory, file), file);
+        }
 
         public void Dispose()
         {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -18,12 +17,6 @@ namespace ConsoleApp25.Tests
             ["Какое слово пишется с мягким знаком на конце?"] = "2",
             ["Какое слово является антонимом слова «горячий»?"] = "2",
         };
-
-        public TopicTests()
-        {
-            foreach (string file in new[] { "literacy.txt", "game.txt" })
-                File.Copy(Path.Combine(AppContext.BaseDirectory, file), file);
-        }
 
         static string[] Play(string topic, params string[] answers) => ["1", topic, .. answers, "", ""];
 
