@@ -8,9 +8,6 @@ namespace ConsoleApp25.Tests
     {
         static string[] Utility(params string[] actions) => ["3", "admin", "123456", .. actions, "4", ""];
 
-        static string[] Session(params string[] actions) =>
-            [.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"), .. actions, "6", ""];
-
         [Fact]
         public void A_created_topic_is_played_under_its_whole_name()
         {

@@ -35,7 +35,7 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Login_opens_the_user_menu()
         {
-            string output = Run([.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"), "6", ""]);
+            string output = Run(Session());
 
             Assert.Contains("Вы успешно вошли.", output);
             Assert.Contains("1 - пройти викторину", output);
@@ -82,8 +82,7 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Profile_refuses_a_bad_password_or_date_and_saves_a_good_password()
         {
-            string output = Run([.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"),
-                "4", "1", "abc", "", "1", "Xyz789", "", "4", "2", "32.12.1990", "", "3", "6", ""]);
+            string output = Run(Session("4", "1", "abc", "", "1", "Xyz789", "", "4", "2", "32.12.1990", "", "3"));
 
             Assert.Contains("Некорректный пароль!", output);
             Assert.Contains("Некорректная дата!", output);

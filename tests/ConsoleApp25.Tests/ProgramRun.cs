@@ -13,12 +13,12 @@ namespace ConsoleApp25.Tests
     // с поставляемыми файлами вопросов.
     public abstract class ProgramRun : IDisposable
     {
-        protected readonly string Dir = Directory.CreateTempSubdirectory("quiz").FullName;
+        readonly string dir = Directory.CreateTempSubdirectory("quiz").FullName;
         readonly string start = Directory.GetCurrentDirectory();
 
         protected ProgramRun()
         {
-            Directory.SetCurrentDirectory(Dir);
+            Directory.SetCurrentDirectory(dir);
             foreach (string file in new[] { "literacy.txt", "game.txt" })
                 File.Copy(Path.Combine(AppContext.BaseDirectory, file), file);
         }
@@ -26,13 +26,17 @@ namespace ConsoleApp25.Tests
         public void Dispose()
         {
             Directory.SetCurrentDirectory(start);
-            Directory.Delete(Dir, true);
+            Directory.Delete(dir, true);
         }
 
         protected static string[] Register(string email, string password, string birthdate) =>
             ["2", email, password, birthdate, "", ""];
 
         protected static string[] Login(string email, string password) => ["3", email, password, ""];
+
+        // Сеанс зарегистрированного и вошедшего пользователя ann@mail.ru с выходом из программы.
+        protected static string[] Session(params string[] actions) =>
+            [.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"), .. actions, "6", ""];
 
         // Строка "?" отвечает на текущий вопрос через answer, получающий текст вопроса.
         protected static string Run(params string[] lines) => Run(null, lines);

@@ -13,8 +13,7 @@ namespace ConsoleApp25.Tests
         public void Replays_and_listings_show_each_question_and_result_once()
         {
             string[] mixed(string answer) => ["1", "3", .. Enumerable.Repeat(answer, 10), "", ""];
-            string output = Run([.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"),
-                .. mixed("1"), .. mixed("2"), "3", "3", "", "5", "2", "", "6", ""]);
+            string output = Run(Session([.. mixed("1"), .. mixed("2"), "3", "3", "", "5", "2", ""]));
 
             Assert.Equal(2, output.Split("---Вопрос №10 из 10---").Length - 1);
             Assert.DoesNotContain("№11", output);
@@ -30,7 +29,7 @@ namespace ConsoleApp25.Tests
             File.WriteAllText("Results.xml", "<Результаты>" + string.Concat(Enumerable.Range(1, 25).Select(i =>
                 $"<Результат Игры=\"{i}\"><Пользователь>u{i}@mail.ru</Пользователь></Результат>")) + "</Результаты>", Encoding.Unicode);
 
-            string output = Run([.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"), "3", "2", "", "5", "6", ""]);
+            string output = Run(Session("3", "2", "", "5"));
 
             Assert.Contains("\n1 u25@mail.ru: \"Игры\" - 25\n", output);
             Assert.Contains("\n20 u6@mail.ru: \"Игры\" - 6\n\n", output);

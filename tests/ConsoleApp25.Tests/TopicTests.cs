@@ -20,27 +20,16 @@ namespace ConsoleApp25.Tests
 
         static string[] Play(string topic, params string[] answers) => ["1", topic, .. answers, "", ""];
 
-        static string[] Session(params string[] play) =>
-            [.. Register("ann@mail.ru", "Abc123", "25.03.1995"), .. Login("ann@mail.ru", "Abc123"), .. play, "6", ""];
-
-        [Fact]
-        public void Literacy_scores_the_typed_answers()
+        [Theory]
+        [InlineData("1", "Буквоедство", "1 31 2 1 2")]
+        [InlineData("2", "Игры", "2 13 2 1 3")]
+        public void A_topic_scores_the_typed_answers(string choice, string topic, string answers)
         {
-            string output = Run(Session(Play("1", "1", "31", "2", "1", "2")));
+            string output = Run(Session(Play(choice, answers.Split(' '))));
 
-            Assert.Contains("---Вопрос №5 из 5---", output);
+            Assert.Contains($"Рубрика \"{topic}\"\n\n---Вопрос №1 из 5---", output);
             Assert.Contains("Количество правильных ответов: 4 из 5", output);
-            Assert.Contains("<Результат Буквоедство=\"4\">\n    <Пользователь>ann@mail.ru</Пользователь>", Read("Results.xml"));
-        }
-
-        [Fact]
-        public void Games_scores_the_typed_answers()
-        {
-            string output = Run(Session(Play("2", "2", "13", "2", "1", "3")));
-
-            Assert.Contains("Рубрика \"Игры\"", output);
-            Assert.Contains("Количество правильных ответов: 4 из 5", output);
-            Assert.Contains("<Результат Игры=\"4\">\n    <Пользователь>ann@mail.ru</Пользователь>", Read("Results.xml"));
+            Assert.Contains($"<Результат {topic}=\"4\">\n    <Пользователь>ann@mail.ru</Пользователь>", Read("Results.xml"));
         }
 
         [Fact]
