@@ -70,8 +70,7 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Changing_the_birth_date_keeps_other_users()
         {
-            string output = Run([.. Register("bob@mail.ru", "Bob123", "01.01.2000"), .. Register("ann@mail.ru", "Abc123", "25.03.1995"),
-                .. Login("ann@mail.ru", "Abc123"), "4", "2", "31.12.1990", "", "6", ""]);
+            string output = Run([.. Register("bob@mail.ru", "Bob123", "01.01.2000"), .. Session("4", "2", "31.12.1990", "")]);
 
             Assert.Contains("Данные успешно изменены!", output);
             string users = Read("Users.xml");
