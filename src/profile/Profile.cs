@@ -80,7 +80,7 @@ namespace profile
             public void Registration(ref int exit)
             {
                 string emailPattern = @"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,4})|(([0-9]{1,3}\.){3}[0-9]{1,3}))$";
-                string passwordPattern = @"^(?=.*\d)(?=.*[a-z])(?=.*[A-Z])[a-zA-Z0-9]{4,}$";
+                string passwordPattern = @"^(?=[a-zA-Z])(?=.*\d)(?=.*[a-z])(?=.*[A-Z])[a-zA-Z0-9]{4,}$";
                 Regex regexEmail = new Regex(emailPattern);
                 Regex regexPassword = new Regex(passwordPattern);
 
@@ -97,6 +97,7 @@ namespace profile
                     Console.WriteLine();
                     Console.WriteLine("Введите пароль согласно следующих условий:\n" +
                         "Содержать обязательно символы латинского алфавита в верхнем и нижнем регистре\n" +
+                        "Начинаться обязательно с символа латинского алфавита\n" +
                         "Содержать обязательно цифры\nНедопустимо вводить спецсимволы (*,.<>/\\?!@&^%$#(){}[])\")\n" +
                         "Минимальная длина 4 символа");
                     password = Console.ReadLine();
@@ -291,11 +292,12 @@ namespace profile
                         switch (choice)
                         {
                             case 1:
-                                string passwordPattern = @"^(?=.*\d)(?=.*[a-z])(?=.*[A-Z])[a-zA-Z0-9]{4,}$";
+                                string passwordPattern = @"^(?=[a-zA-Z])(?=.*\d)(?=.*[a-z])(?=.*[A-Z])[a-zA-Z0-9]{4,}$";
                                 Regex regexPassword = new Regex(passwordPattern);
 
                                 Console.WriteLine("Введите пароль согласно следующих условий:\n" +
                                     "Содержать обязательно символы латинского алфавита в верхнем и нижнем регистре\n" +
+                                    "Начинаться обязательно с символа латинского алфавита\n" +
                                     "Содержать обязательно цифры\nНедопустимо вводить спецсимволы (*,.<>/\\?!@&^%$#(){}[])\")\n" +
                                     "Минимальная длина 4 символа");
                                 string password = Console.ReadLine();

@@ -18,18 +18,20 @@ namespace ConsoleApp25.Tests
         {
             string output = Run(["2", "ann@mail", "Abc123", "25.03.1995", "",
                 "ann@mail.ru", "abc123", "25.03.1995", "",
+                "ann@mail.ru", "1Abc", "25.03.1995", "",
                 "ann@mail.ru", "Abc123", "31.02.1995", "",
                 "ann@mail.ru", "Abc123", "25.03.1995", "", "",
-                .. Register("ann@mail.ru", "Xyz789", "01.01.2000"), "4", ""]);
+                .. Register("ann@mail.ru", "Xyz789", "01.01.2000"), .. Login("ann@mail.ru", "Abc123"), "6", ""]);
 
             Assert.Contains("Некорректный e-mail!", output);
-            Assert.Contains("Некорректный пароль!", output);
+            Assert.Equal(2, output.Split("Некорректный пароль!").Length - 1);
             Assert.Contains("Некорректная дата!", output);
-            Assert.Equal(3, output.Split("Повторите попытку.").Length - 1);
+            Assert.Equal(4, output.Split("Повторите попытку.").Length - 1);
             Assert.Contains("Такой пользователь уже зарегистрирован!", output);
             string users = Read("Users.xml");
             Assert.Single(users.Split("<User ")[1..]);
             Assert.DoesNotContain("Xyz789", users);
+            Assert.Contains("Вы успешно вошли.", output);
         }
 
         [Fact]
@@ -81,11 +83,13 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Profile_refuses_a_bad_password_or_date_and_saves_a_good_password()
         {
-            string output = Run(Session("4", "1", "abc", "", "1", "Xyz789", "", "4", "2", "32.12.1990", "", "3"));
+            string output = Run(Session("4", "1", "abc", "", "1", "9Xyz", "", "1", "Xyz789", "", "4", "2", "32.12.1990", "", "3",
+                "5", "3", "ann@mail.ru", "Xyz789", ""));
 
-            Assert.Contains("Некорректный пароль!", output);
+            Assert.Equal(2, output.Split("Некорректный пароль!").Length - 1);
             Assert.Contains("Некорректная дата!", output);
             Assert.Contains("<User Xyz789=\"ann@mail.ru\" Birthdate=\"25.03.1995\" />", Read("Users.xml"));
+            Assert.Equal(2, output.Split("Вы успешно вошли.").Length - 1);
         }
 
         [Fact]
