@@ -216,9 +216,9 @@ namespace quiz
                 Clear();
                 WriteLine("\tВ И К Т О Р И Н А\n");
                 WriteLine("Введите номер рубрики и нажмите Enter:\n1 - Буквоедство\n2 - Игры\n3 - Смешанная\n4 - " + ownNameQuiz + "\n5 - выход в предыдущее меню");
-                // Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
-                // on out-of-range numbers, so only numeric input reaches the default branch.
-                int choice = Convert.ToInt32(ReadLine());
+                // int.TryParse leaves 0 for non-numeric or out-of-range text, so such input also
+                // reaches the default branch.
+                int.TryParse(ReadLine(), out int choice);
                 switch (choice) // Запускаем необходимый метод в соответствии с выбором.
                 {
                     case 1:
@@ -291,8 +291,9 @@ namespace quiz
                 // A point needs both the match count and the input length to equal the number of
                 // correct answers. For example, if answers 1 and 3 are correct, "13" and "31" each
                 // give check 2 and length 2, so both score. "1" gives length 1 and does not score,
-                // and "134" gives length 3 and does not score.
-                if (check == q.Count() && choice.Length == q.Count()) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
+                // "134" gives length 3 and does not score, and "11" repeats a digit and does not
+                // score.
+                if (check == q.Count() && choice.Length == q.Count() && choice.Distinct().Count() == choice.Length) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
                     result++;
                 WriteLine();
             }
@@ -400,7 +401,7 @@ namespace quiz
 
                 // A point needs exact agreement: the count of typed correct numbers and the input
                 // length must both equal the number of correct answers.
-                if (check == q.Count() && choice.Length == q.Count()) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
+                if (check == q.Count() && choice.Length == q.Count() && choice.Distinct().Count() == choice.Length) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
                     result++;
                 WriteLine();
             }
@@ -490,7 +491,7 @@ namespace quiz
 
                 // A point is given only when the typed digits hit exactly the correct answers'
                 // count and the input has no extra characters.
-                if (check == q.Count() && choice.Length == q.Count()) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
+                if (check == q.Count() && choice.Length == q.Count() && choice.Distinct().Count() == choice.Length) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
                     result++;
                 WriteLine();
             }
@@ -563,7 +564,7 @@ namespace quiz
                         // NameQuiz and Result are written onto the shared res object. A
                         // "Результат" element's attribute is read before its "Пользователь" child
                         // is visited, so the topic and score are set by the time the name arrives.
-                        res.NameQuiz = attribute.Name;
+                        res.NameQuiz = XmlConvert.DecodeName(attribute.Name);
                         res.Result = attribute.Value;
                         // Записываем в результаты.
                     }
@@ -618,11 +619,9 @@ namespace quiz
                 foreach (var data in results)                    // Заполняем каждый элемент имени файла.
                 {
                     xWrite.WriteStartElement("Результат");             // Начинаем элемент результат.
-                    // The topic name becomes an XML attribute name, so it must be a valid XML
-                    // name. That is why Edit asks for a name without spaces or special characters
-                    // that does not start with a digit; otherwise the writer throws and the catch
-                    // below logs the error.
-                    xWrite.WriteAttributeString(data.NameQuiz, data.Result);      // Пишем в атрибут Результат рубрику и цифру.
+                    // The topic name becomes an XML attribute name, so it is encoded into a valid
+                    // XML name (a space becomes "_x0020_"), and ReadXML decodes it back.
+                    xWrite.WriteAttributeString(XmlConvert.EncodeLocalName(data.NameQuiz), data.Result);      // Пишем в атрибут Результат рубрику и цифру.
                     xWrite.WriteElementString("Пользователь", data.NamePerson);     // Таг Пользователь, затем его имя.
                     xWrite.WriteEndElement();                      // Закрываем.
                 }
@@ -662,7 +661,7 @@ namespace quiz
                 Clear();
                 WriteLine("\tВ И К Т О Р И Н А\n");
                 WriteLine("Выберите категорию, по которой нужно сделать выборку:\n1 - Буквоедство\n2 - Игры\n3 - Смешанная\n4 - " + ownNameQuiz + "\n5 - Вернуться в предыдущее меню");
-                int choice_top = Convert.ToInt32(ReadLine());
+                int.TryParse(ReadLine(), out int choice_top);
                 Clear();
                 WriteLine("\tВ И К Т О Р И Н А\n");
                 WriteLine("TOP-20 пользователей с лучшими результатами:\n");
@@ -835,7 +834,9 @@ namespace quiz
             Write("Сколько будет вопросов? ");
             // A count of 0 adds no questions, but own.txt is still rewritten with whatever own
             // already holds.
-            int count = Convert.ToInt32(ReadLine());
+            int count;
+            while (!int.TryParse(ReadLine(), out count))
+                Write("Сколько будет вопросов? ");
             int[] n = null;
             string[] s = null;
             for (int i = 0; i < count; i++)
@@ -843,7 +844,9 @@ namespace quiz
                 Write($"\nВведите {i + 1} вопрос: ");
                 string ansquest = ReadLine();
                 Write("Введите количество ответов: ");
-                int amount = Convert.ToInt32(ReadLine());
+                int amount;
+                while (!int.TryParse(ReadLine(), out amount))
+                    Write("Введите количество ответов: ");
                 n = new int[amount];
                 for (int j = 0; j < amount; j++)
                 {
@@ -901,7 +904,7 @@ namespace quiz
             {
                 Clear();
                 WriteLine("Выберите действие и нажмите Enter:\n1 - изменить существующие вопросы/ответы\n2 - добавить новые вопросы/ответы\n3 - удалить лишние вопросы/ответы\n4 - вернуться в предыдущее меню");
-                int choice = Convert.ToInt32(ReadLine());
+                int.TryParse(ReadLine(), out int choice);
                 switch (choice)
                 {
                     case 1:
@@ -915,9 +918,9 @@ namespace quiz
                         }
                         WriteLine("=======================================");
                         Write("Введите номер вопроса, который хотите изменить: ");
-                        int new_change = Convert.ToInt32(ReadLine()); // Обрабатываем ввод пользователя.
-                        // Numbers outside 1..own.Count change nothing, but the "changed" message
-                        // is still shown.
+                        int.TryParse(ReadLine(), out int new_change); // Обрабатываем ввод пользователя.
+                        // Numbers outside 1..own.Count, or text that is not a number, change
+                        // nothing, but the "changed" message is still shown.
                         if (new_change > 0)
                         {
                             for (int i = 0; i < own.Count; i++)
@@ -931,7 +934,9 @@ namespace quiz
                                     Write($"\nВведите {i + 1} вопрос: "); // Начинаем вводить новый вопрос.
                                     string ansquest = ReadLine();
                                     Write("Введите количество ответов: ");
-                                    int amount = Convert.ToInt32(ReadLine());
+                                    int amount;
+                                    while (!int.TryParse(ReadLine(), out amount))
+                                        Write("Введите количество ответов: ");
                                     int[] n = new int[amount];
                                     for (int j = 0; j < amount; j++)
                                     {
@@ -965,7 +970,9 @@ namespace quiz
                         Write($"\nВведите вопрос: ");
                         string ansquest_2 = ReadLine();
                         Write("Введите количество ответов: ");
-                        int amount_2 = Convert.ToInt32(ReadLine());
+                        int amount_2;
+                        while (!int.TryParse(ReadLine(), out amount_2))
+                            Write("Введите количество ответов: ");
                         int[] n2 = new int[amount_2];
                         for (int j = 0; j < amount_2; j++)
                         {
@@ -1003,7 +1010,7 @@ namespace quiz
                         }
                         WriteLine("=======================================");
                         Write("Введите номер вопроса, который хотите удалить: ");
-                        int new_change_2 = Convert.ToInt32(ReadLine());
+                        int.TryParse(ReadLine(), out int new_change_2);
                         // After RemoveAt, later items shift down while i keeps growing, so no
                         // second item matches and only one question is removed.
                         for (int i = 0; i < own.Count; i++)
@@ -1160,7 +1167,7 @@ namespace quiz
 
                 // A point needs an exact match: the same number of correct hits as correct
                 // answers, and no extra typed characters.
-                if (check == q.Count() && choice.Length == q.Count()) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
+                if (check == q.Count() && choice.Length == q.Count() && choice.Distinct().Count() == choice.Length) // Если число цифр в check таково, что все правильные ответы совпадают - то их запись в result.
                     result++;
                 WriteLine();
             }

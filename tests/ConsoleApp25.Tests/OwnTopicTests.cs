@@ -11,25 +11,25 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void A_created_topic_is_played_under_its_whole_name()
         {
-            Run(Utility("1", "Кино", "1", "Кто снял «Солярис»?", "2", "+Тарковский", "Рязанов"));
-            Assert.Equal("Кто снял «Солярис»?\n1\n+Тарковский\n2\nРязанов\n#\nКино\n", Read("own.txt"));
+            Run(Utility("1", "Старое кино", "1", "Кто снял «Солярис»?", "2", "+Тарковский", "Рязанов"));
+            Assert.Equal("Кто снял «Солярис»?\n1\n+Тарковский\n2\nРязанов\n#\nСтарое кино\n", Read("own.txt"));
 
-            string output = Run(Session("1", "4", "1", "", ""));
+            string output = Run(Session("1", "4", "1", "", "", "3", "4", "", "5"));
 
-            Assert.Contains("4 - Кино\n", output);
-            Assert.Contains("Рубрика Кино\n", output);
+            Assert.Contains("4 - Старое кино\n", output);
+            Assert.Contains("Рубрика Старое кино\n", output);
             Assert.Contains("Количество правильных ответов: 1 из 1", output);
-            Assert.Contains("<Результат Кино=\"1\">", Read("Results.xml"));
+            Assert.Contains("\n1 ann@mail.ru: \"Старое кино\" - 1\n", output);
         }
 
         [Fact]
         public void Editing_renames_changes_adds_and_deletes_questions()
         {
-            Run(Utility("1", "Кино", "2", "Первый?", "2", "+А", "Б", "Второй?", "2", "А", "+Б"));
+            Run(Utility("1", "Кино", "", "2", "Первый?", "2", "+А", "Б", "Второй?", "2", "А", "+Б"));
 
             string output = Run(Utility("2", "Фильмы",
                 "1", "1", "Новый?", "2", "А", "+Б", "",
-                "2", "Третий?", "3", "+А", "Б", "В", "",
+                "x", "", "2", "Третий?", "x", "3", "+А", "Б", "В", "",
                 "3", "2", "", "4"));
 
             Assert.Contains("вместо Кино без пробелов", output);
@@ -47,7 +47,7 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Without_a_topic_the_user_is_sent_to_the_utility()
         {
-            string output = Run(Session("1", "4", ""));
+            string output = Run(Session("1", "x", "", "4", ""));
 
             Assert.Contains("4 - Пустая\n", output);
             Assert.Contains("Для создания этой рубрики войдите в специальную утилиту.", output);

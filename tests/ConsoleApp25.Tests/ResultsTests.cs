@@ -29,7 +29,7 @@ namespace ConsoleApp25.Tests
             File.WriteAllText("Results.xml", "<Результаты>" + string.Concat(Enumerable.Range(1, 25).Select(i =>
                 $"<Результат Игры=\"{i}\"><Пользователь>u{i}@mail.ru</Пользователь></Результат>")) + "</Результаты>", Encoding.Unicode);
 
-            string output = Run(Session("3", "2", "", "5"));
+            string output = Run(Session("3", "x", "", "2", "", "5"));
 
             Assert.Contains("\n1 u25@mail.ru: \"Игры\" - 25\n", output);
             Assert.Contains("\n20 u6@mail.ru: \"Игры\" - 6\n\n", output);

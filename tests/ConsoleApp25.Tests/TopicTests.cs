@@ -58,9 +58,10 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void A_point_needs_every_correct_number_and_no_other_digit()
         {
-            Assert.Contains("5 из 5", Run(Session(Play("1", "1", "31", "2", "2", "2"))));
-            Assert.Contains("4 из 5", Run([.. Login("ann@mail.ru", "Abc123"), .. Play("1", "1", "1", "2", "2", "2"), "6", ""]));
-            Assert.Contains("4 из 5", Run([.. Login("ann@mail.ru", "Abc123"), .. Play("1", "1", "134", "2", "2", "2"), "6", ""]));
+            Assert.Contains("ответов: 5 из 5", Run(Session(Play("1", "1", "31", "2", "2", "2"))));
+            Assert.Contains("ответов: 4 из 5", Run([.. Login("ann@mail.ru", "Abc123"), .. Play("1", "1", "1", "2", "2", "2"), "6", ""]));
+            Assert.Contains("ответов: 4 из 5", Run([.. Login("ann@mail.ru", "Abc123"), .. Play("1", "1", "134", "2", "2", "2"), "6", ""]));
+            Assert.Contains("ответов: 4 из 5", Run([.. Login("ann@mail.ru", "Abc123"), .. Play("1", "1", "11", "2", "2", "2"), "6", ""]));
         }
     }
 }
