@@ -75,7 +75,7 @@ namespace ConsoleApp25
                             $"5 - вернуться в предыдущее меню\n" +
                             $"6 - выйти из программы");
 
-                        int i = Convert.ToInt32(Console.ReadLine());
+                        int.TryParse(Console.ReadLine(), out int i);
                         switch (i)
                         {
                             case 1:
@@ -119,7 +119,7 @@ namespace ConsoleApp25
                             $"3 - вернуться в предыдущее меню\n" +
                             $"4 - выйти из программы");
 
-                        int i = Convert.ToInt32(Console.ReadLine());
+                        int.TryParse(Console.ReadLine(), out int i);
                         switch (i)
                         {
                             case 1:

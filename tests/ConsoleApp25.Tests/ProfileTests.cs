@@ -37,10 +37,11 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Login_opens_the_user_menu()
         {
-            string output = Run(Session());
+            string output = Run(Session("x", ""));
 
             Assert.Contains("Вы успешно вошли.", output);
             Assert.Contains("1 - пройти викторину", output);
+            Assert.Contains("Некорректный выбор.", output);
             Assert.Contains("Вошёл в систему пользователь ann@mail.ru", Read("logInfo.txt"));
             Assert.Contains("Выход из системы пользователя ann@mail.ru", Read("logInfo.txt"));
         }
@@ -62,9 +63,10 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Admin_login_opens_the_utility()
         {
-            string output = Run(["3", "admin", "123456", "4", ""]);
+            string output = Run(["3", "admin", "123456", "", "", "4", ""]);
 
             Assert.Contains("У Т И Л И Т А", output);
+            Assert.Contains("Некорректный выбор.", output);
             Assert.Contains("1 - создание викторины", output);
             Assert.Contains("Выход из утилиты", Read("logInfo.txt"));
         }
