@@ -146,10 +146,11 @@ namespace profile
 
                     User userNew = new User(email, password, birthdate);
                     users.Add(userNew);
-                    logs.Logs.LogInfo(DateTime.Now + $" Добавлен новый пользователь {email}", GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
-                    Console.WriteLine("Пользователь успешно зарегистрирован! Нажмите Enter.");
-
-                    WriteXML();
+                    if (WriteXML())
+                    {
+                        logs.Logs.LogInfo(DateTime.Now + $" Добавлен новый пользователь {email}", GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                        Console.WriteLine("Пользователь успешно зарегистрирован! Нажмите Enter.");
+                    }
                     users.Clear();
                     exit = 1;
                     Console.ReadLine();
@@ -241,7 +242,7 @@ namespace profile
             }
 
             [WhatIs("Запись пользователей в файл User.xml")]
-            public void WriteXML()
+            public bool WriteXML()
             {
                 XmlTextWriter textWriter = null;
                 try
@@ -258,11 +259,13 @@ namespace profile
                         textWriter.WriteEndElement();
                     }
                     textWriter.WriteEndElement();
+                    return true;
                 }
                 catch (Exception ex)
                 {
                     logs.Logs.LogError(DateTime.Now + " Не удаётся записать файл Users.xml", GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                     Console.WriteLine(ex.Message);
+                    return false;
                 }
                 finally
                 {
@@ -288,7 +291,7 @@ namespace profile
                     do
                     {
                         Console.WriteLine($"\nЧто хотите изменить:\n1 - пароль\n2 - дату рождения\n3 - вернуться в предыдущее меню");
-                        int choice = Convert.ToInt32(Console.ReadLine());
+                        int.TryParse(Console.ReadLine(), out int choice);
                         switch (choice)
                         {
                             case 1:
@@ -420,8 +423,8 @@ namespace profile
                     }
                 }
 
-                WriteXML();
-                Console.WriteLine("Данные успешно изменены! Нажмите Enter.");
+                if (WriteXML())
+                    Console.WriteLine("Данные успешно изменены! Нажмите Enter.");
                 users.Clear();
             }
             List<User> users = new List<User>();

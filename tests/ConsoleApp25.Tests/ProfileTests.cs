@@ -85,7 +85,7 @@ namespace ConsoleApp25.Tests
         [Fact]
         public void Profile_refuses_a_bad_password_or_date_and_saves_a_good_password()
         {
-            string output = Run(Session(["4", "1", "abc", "", "1", "9Xyz", "", "1", "Xyz789", "", "4", "2", "32.12.1990", "", "3",
+            string output = Run(Session(["4", "x", "", "1", "abc", "", "1", "9Xyz", "", "1", "Xyz789", "", "4", "2", "32.12.1990", "", "3",
                 "5", .. Login("ann@mail.ru", "Xyz789")]));
 
             Assert.Equal(2, output.Split("Некорректный пароль!").Length - 1);
