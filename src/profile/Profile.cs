@@ -194,7 +194,7 @@ namespace profile
             }
 
             [WhatIs("Проверка на существование логина и пары логин-пароль с возвратом соответствующего флага")]
-            static void OutputNode(XmlNode node, string email, string password, ref int flag1, ref int flag2)
+            static void CheckNode(XmlNode node, string email, string password, ref int checkLogin, ref int checkPassword)
             {
                 if (node.Name == "User")
                 {
@@ -202,18 +202,18 @@ namespace profile
                     {
                         foreach (XmlAttribute attr in node.Attributes)
                         {
-                            if (attr.Value == email) flag1 = 1;
-                            if (attr.Value == email && attr.Name == password) flag2 = 1;
+                            if (attr.Value == email) checkLogin = 1;
+                            if (attr.Value == email && attr.Name == password) checkPassword = 1;
                         }
                     }
                 }
                 else
                 {
-                    if (node.HasChildNodes && flag1 == 0 && flag2 == 0)
+                    if (node.HasChildNodes && checkLogin == 0 && checkPassword == 0)
                     {
                         foreach (XmlNode childNode in node.ChildNodes)
                         {
-                            OutputNode(childNode, email, password, ref flag1, ref flag2);
+                            CheckNode(childNode, email, password, ref checkLogin, ref checkPassword);
                         }
                     }
                 }
@@ -222,16 +222,11 @@ namespace profile
             {
                 try
                 {
-                    int temp1 = 0, temp2 = 0;
-
                     XmlDocument xDoc = new XmlDocument();
                     if (File.Exists("Users.xml"))
                     {
                         xDoc.Load("Users.xml");
-                        OutputNode(xDoc.DocumentElement, email, password, ref temp1, ref temp2);
-
-                        if (temp1 == 1) checkLogin = 1;
-                        if (temp2 == 1) checkPassword = 1;
+                        CheckNode(xDoc.DocumentElement, email, password, ref checkLogin, ref checkPassword);
                     }
                 }
                 catch (Exception ex)
@@ -402,7 +397,7 @@ namespace profile
             }
 
             [WhatIs("Запись пользователей в файл User.xml с изменёнными паролем или датой рождения")]
-            public void ProfileChange(XmlNode node, User user, string changeNEW)
+            public void ProfileChange(XmlNode node, User user, string newValue)
             {
                 XmlDocument xDoc = new XmlDocument();
                 if (File.Exists("Users.xml"))
@@ -417,9 +412,9 @@ namespace profile
                     if (users[i].Email == user.Email)
                     {
                         DateTime dateValue;
-                        if (DateTime.TryParse(changeNEW, out dateValue))
-                            users[i].Birthdate = changeNEW;
-                        else users[i].Password = changeNEW;
+                        if (DateTime.TryParse(newValue, out dateValue))
+                            users[i].Birthdate = newValue;
+                        else users[i].Password = newValue;
                     }
                 }
 
