@@ -33,13 +33,13 @@ namespace quiz
                 {
                     using (StreamReader str = new StreamReader(fstream, System.Text.Encoding.Unicode))      // Открываем поток и для чтения на кириллице.
                     {
-                        List<string> temper = new List<string>();
+                        List<string> lines = new List<string>();
                         // The text is split only on "\n", so each line keeps any trailing "\r".
                         // int.TryParse still accepts a number line like "2\r", because trailing
                         // white space is allowed. Blank lines are dropped and do not count as
                         // entries.
-                        temper.AddRange(str.ReadToEnd().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
-                        for (int i = 0; i < temper.Count(); i++)
+                        lines.AddRange(str.ReadToEnd().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
+                        for (int i = 0; i < lines.Count(); i++)
                         {
                             // When flag is 0, the current line starts a new question. The same
                             // iteration then falls into the flag == 1 branch below with that same
@@ -47,7 +47,7 @@ namespace quiz
                             // an answer number.
                             if (flag == 0)
                             {
-                                temp = temper[i];                          // Первая строка - это не число, это вопрос. Его мы сохраняем и делаем прыжок к следующей строке с помощью Flag.
+                                temp = lines[i];                          // Первая строка - это не число, это вопрос. Его мы сохраняем и делаем прыжок к следующей строке с помощью Flag.
                                 flag = 1;
                             }
                             if (flag == 1)
@@ -55,29 +55,29 @@ namespace quiz
                                 // Any line that parses as an integer is an answer number, and the
                                 // line after it is always taken as that answer's text, even if
                                 // that text is itself numeric.
-                                if (int.TryParse(temper[i], out int number))                // Пытаемся выяснить, является ли значение строки переменной number целым числом - parse.
+                                if (int.TryParse(lines[i], out int number))                // Пытаемся выяснить, является ли значение строки переменной number целым числом - parse.
                                 {
                                     Number.Add(number);                                      // Номера ответов добавляем в Number.
-                                    Answer.Add(temper[i + 1]);                              // Ответы добавляем в Answer.
-                                    // temper[i + 2] is the line after the answer. If it is not a
+                                    Answer.Add(lines[i + 1]);                              // Ответы добавляем в Answer.
+                                    // lines[i + 2] is the line after the answer. If it is not a
                                     // number, it begins the next question (or is the "#"), so flag
                                     // drops to 0 and the finished question is stored below. This
-                                    // index and temper[i + 1] are read without a bounds check, so
+                                    // index and lines[i + 1] are read without a bounds check, so
                                     // the file must end with "#" after the last answer.
-                                    if (!int.TryParse(temper[i + 2], out number))       // Если вслед за ответом идёт вопрос, то прыжка в переменную быть не должно.
+                                    if (!int.TryParse(lines[i + 2], out number))       // Если вслед за ответом идёт вопрос, то прыжка в переменную быть не должно.
                                         flag = 0;
                                     // Together with the loop's own i++, this skips both the number
                                     // and the answer line. With the example layout, i goes 1, 3, 5
                                     // over the number lines of the first question.
                                     i++;
 
-                                    // After the i++ above, temper[i + 1] is the line following the
+                                    // After the i++ above, lines[i + 1] is the line following the
                                     // answer. A "#" there ends parsing by pushing i past the end.
                                     // Anything after "#" is never read as questions.
-                                    if (temper[i + 1] == "#")                                // Если все вопросы закончились, то с помощью # и прыжка на количества строк на саму # закрываем процесс.
+                                    if (lines[i + 1] == "#")                                // Если все вопросы закончились, то с помощью # и прыжка на количества строк на саму # закрываем процесс.
                                     {
                                         flag = 0;
-                                        i = temper.Count();
+                                        i = lines.Count();
                                     }
                                 }
                             }
@@ -130,29 +130,29 @@ namespace quiz
                 {
                     using (StreamReader str = new StreamReader(fstream, System.Text.Encoding.Unicode))      // Открываем поток и для чтения на кириллице.
                     {
-                        List<string> temper = new List<string>();
-                        temper.AddRange(str.ReadToEnd().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
-                        for (int i = 0; i < temper.Count(); i++)
+                        List<string> lines = new List<string>();
+                        lines.AddRange(str.ReadToEnd().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
+                        for (int i = 0; i < lines.Count(); i++)
                         {
                             if (flag == 0)
                             {
-                                temp = temper[i];                          // Первая строка - это не число, это вопрос. Его мы сохраняем и делаем прыжок к следующей строке с помощью Flag.
+                                temp = lines[i];                          // Первая строка - это не число, это вопрос. Его мы сохраняем и делаем прыжок к следующей строке с помощью Flag.
                                 flag = 1;
                             }
                             if (flag == 1)
                             {
-                                if (int.TryParse(temper[i], out int number))                // Пытаемся выяснить, является ли значение строки переменной number целым числом - parse.
+                                if (int.TryParse(lines[i], out int number))                // Пытаемся выяснить, является ли значение строки переменной number целым числом - parse.
                                 {
                                     Number.Add(number);                                      // Номера ответов добавляем в Number.
-                                    Answer.Add(temper[i + 1]);                              // Ответы добавляем в Answer.
-                                    if (!int.TryParse(temper[i + 2], out number))       // Если вслед за ответом идёт вопрос, то прыжка в переменную быть не должно.
+                                    Answer.Add(lines[i + 1]);                              // Ответы добавляем в Answer.
+                                    if (!int.TryParse(lines[i + 2], out number))       // Если вслед за ответом идёт вопрос, то прыжка в переменную быть не должно.
                                         flag = 0;
                                     i++;
 
-                                    if (temper[i + 1] == "#")                                // Если все вопросы закончились, то с помощью # и прыжка на количества строк на саму # закрываем процесс.
+                                    if (lines[i + 1] == "#")                                // Если все вопросы закончились, то с помощью # и прыжка на количества строк на саму # закрываем процесс.
                                     {
                                         flag = 0;
-                                        i = temper.Count();
+                                        i = lines.Count();
                                     }
                                 }
                             }
@@ -830,7 +830,7 @@ namespace quiz
         public void Create(ref int exit)    // Метод для создания собственной викторины.
         {
             Write("Введите название рубрики: ");
-            string own_nq = ReadLine();
+            string ownNameQuiz = ReadLine();
             Write("Сколько будет вопросов? ");
             // A count of 0 adds no questions, but own.txt is still rewritten with whatever own
             // already holds.
@@ -868,9 +868,9 @@ namespace quiz
 
             // FileMode.Create truncates any existing own.txt, so the file always matches own
             // exactly.
-            using (FileStream fstrem = new FileStream("own.txt", FileMode.Create))       // Открываем файл.
+            using (FileStream fstream = new FileStream("own.txt", FileMode.Create))       // Открываем файл.
             {
-                using (StreamWriter str = new StreamWriter(fstrem, Encoding.Unicode))            // Открываем поток для записи на кириллице.
+                using (StreamWriter str = new StreamWriter(fstream, Encoding.Unicode))            // Открываем поток для записи на кириллице.
                 {
                     foreach (var data in own)                                                // Записываем по очереди вопросы, номера и ответы, в конце пишем название рубрики.
                     {
@@ -884,7 +884,7 @@ namespace quiz
                     // The "#" line ends the questions for the parser. The line after it is the
                     // topic name, which InitOwn takes from the file's last line.
                     str.WriteLine("#");
-                    str.WriteLine(own_nq);
+                    str.WriteLine(ownNameQuiz);
                 }
             }
             exit = 1;
@@ -1040,9 +1040,9 @@ namespace quiz
 
             // The file is rewritten even if nothing was changed, and it carries the name entered
             // at the start of this method.
-            using (FileStream fstrem = new FileStream("own.txt", FileMode.Create))       // Открываем файл.
+            using (FileStream fstream = new FileStream("own.txt", FileMode.Create))       // Открываем файл.
             {
-                using (StreamWriter str = new StreamWriter(fstrem, Encoding.Unicode))            // Открываем поток для записи на кириллице.
+                using (StreamWriter str = new StreamWriter(fstream, Encoding.Unicode))            // Открываем поток для записи на кириллице.
                 {
                     foreach (var data in own)                                                // Записываем по очереди вопросы, номера и ответы, в конце пишем название рубрики.
                     {
@@ -1076,32 +1076,32 @@ namespace quiz
                 {
                     using (StreamReader str = new StreamReader(fstream, System.Text.Encoding.Unicode))      // Открываем поток и для чтения на кириллице.
                     {
-                        List<string> temper = new List<string>();
-                        temper.AddRange(str.ReadToEnd().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
-                        for (int i = 0; i < temper.Count(); i++)
+                        List<string> lines = new List<string>();
+                        lines.AddRange(str.ReadToEnd().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
+                        for (int i = 0; i < lines.Count(); i++)
                         {
                             if (flag == 0)
                             {
-                                temp = temper[i];                          // Первая строка - это не число, это вопрос. Его мы сохраняем и делаем прыжок к следующей строке с помощью Flag.
+                                temp = lines[i];                          // Первая строка - это не число, это вопрос. Его мы сохраняем и делаем прыжок к следующей строке с помощью Flag.
                                 flag = 1;
                             }
                             if (flag == 1)
                             {
-                                if (int.TryParse(temper[i], out int number))    // Пытаемся выяснить, является ли значение строки переменной number целым числом - parse.
+                                if (int.TryParse(lines[i], out int number))    // Пытаемся выяснить, является ли значение строки переменной number целым числом - parse.
                                 {
                                     Number.Add(number);                          // Номера ответов добавляем в Number.
-                                    Answer.Add(temper[i + 1]);                  // Ответы добавляем в Answer.
+                                    Answer.Add(lines[i + 1]);                  // Ответы добавляем в Answer.
                                     // The "#" line after the last answer stops the parsing. It
                                     // also guarantees that this index exists, because the topic
                                     // name follows the "#".
-                                    if (!int.TryParse(temper[i + 2], out number))   // Если вслед за ответом идёт вопрос, то прыжка в переменную быть не должно.
+                                    if (!int.TryParse(lines[i + 2], out number))   // Если вслед за ответом идёт вопрос, то прыжка в переменную быть не должно.
                                         flag = 0;
                                     i++;
 
-                                    if (temper[i + 1] == "#")                    // Если все вопросы закончились, то с помощью # и прыжка на количества строк на саму # закрываем процесс.
+                                    if (lines[i + 1] == "#")                    // Если все вопросы закончились, то с помощью # и прыжка на количества строк на саму # закрываем процесс.
                                     {
                                         flag = 0;
-                                        i = temper.Count();
+                                        i = lines.Count();
                                     }
                                 }
                             }
@@ -1126,7 +1126,7 @@ namespace quiz
                             // non-empty one, which Create and Edit write as the topic name. If the
                             // file has no lines, the loop body never runs and the name is left
                             // unchanged.
-                            ownNameQuiz = temper[temper.Count() - 1]; // Ввод названия рубрики.
+                            ownNameQuiz = lines[lines.Count() - 1]; // Ввод названия рубрики.
                         }
                     }
                 }
