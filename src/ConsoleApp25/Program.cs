@@ -13,7 +13,7 @@ namespace ConsoleApp25
 
             try
             {
-                int exit1 = 1;
+                int exitProgram = 1;
                 do
                 {
                     Quiz quiz = new Quiz();
@@ -51,7 +51,7 @@ namespace ConsoleApp25
                                 break;
                             case "4":
                                 exit = 0;
-                                exit1 = 0;
+                                exitProgram = 0;
                                 flag = 0;
                                 break;
                             default:
@@ -97,7 +97,7 @@ namespace ConsoleApp25
                             case 6:
                                 logs.Logs.LogInfo(DateTime.Now + $" Выход из системы пользователя {loginEnter}", "Program", System.Reflection.MethodBase.GetCurrentMethod().Name);
                                 exit = 0;
-                                exit1 = 0;
+                                exitProgram = 0;
                                 break;
                             default:
                                 Console.WriteLine("Некорректный выбор. Нажмите Enter.");
@@ -135,7 +135,7 @@ namespace ConsoleApp25
                             case 4:
                                 logs.Logs.LogInfo(DateTime.Now + $" Выход из утилиты создания и редактирования викторин", "Program", System.Reflection.MethodBase.GetCurrentMethod().Name);
                                 exit = 0;
-                                exit1 = 0;
+                                exitProgram = 0;
                                 break;
                             default:
                                 Console.WriteLine("Некорректный выбор. Нажмите Enter.");
@@ -144,7 +144,7 @@ namespace ConsoleApp25
                                 break;
                         }
                     }
-                } while (exit1 != 0);
+                } while (exitProgram != 0);
 
                 Console.WriteLine("Вы покидаете викторину. Нажмите Enter.");
                 Console.ReadLine();
